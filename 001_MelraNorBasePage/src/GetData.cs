@@ -100,7 +100,7 @@ namespace MelraNor.BasePage
                 StrHtml = StrHtml.Replace("\r", " ");
                 StrHtml = StrHtml.Replace("\n", " ");
                 StrHtml = StrHtml.Replace("nbsp;", " ");    //特殊的空格 
-                StrHtml = new Regex(@"^[a-zA-Z0-9一-龥]").Replace(StrHtml, " ");
+                StrHtml = new Regex(@"[^a-zA-Z0-9一-龥]").Replace(StrHtml, " ");
                 StrHtml = new Regex(@"[\s]+").Replace(StrHtml, " ");  //匹配HTML中的空白符，包括空格、tab等
 
                 return StrHtml;     //返回值 

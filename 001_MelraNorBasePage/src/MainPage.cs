@@ -112,7 +112,7 @@ namespace MelraNor.BasePage
                         siteKeywords = siteKeywords.Replace("|", ",");
                         siteKeywords = siteKeywords.Replace("｜", ",");
                         siteKeywords = siteKeywords.Replace("、", ",");
-                        siteKeywords = siteKeywords.Replace(" ", ",");
+                        siteKeywords = siteKeywords.Replace("　", ",");
                         siteKeywords = siteKeywords.Replace("?", "");
                         siteKeywords = siteKeywords.Replace("#", "");
                         siteKeywords = siteKeywords.Replace("=", ",");
