@@ -11,7 +11,6 @@ DB_NAME=${DB_NAME:-melranor}
 SITE_ROOT=${SITE_ROOT:-$REPO/005_MelraNorWeb/src}
 RUN_DIR=${RUN_DIR:-/tmp/melranor-$PORT}
 FCGI_PORT=${FCGI_PORT:-$((PORT + 1000))}
-export MONO_IOMAP=all
 
 # 1. 所缺软件
 need=()

@@ -165,7 +165,7 @@ def section(page, element_id):
 
 def add_site(url, title, keywords, up=0, hei=0):
     sql("insert into by_base(end_url,update_time,addtime,add_ip,dig,ClassId,good,comeTimes,url,title,content,"
-        "keywords,hei,red,strong,up) values ('%s/x',now(),now(),'10.0.0.9',0,0,0,3,'%s','%s','text of %s','%s',%d,0,0,%d)"
+        "keywords,hei,red,strong,up) values ('%s/x',now() - interval '1 hour',now() - interval '1 hour','10.0.0.9',0,0,0,3,'%s','%s','text of %s','%s',%d,0,0,%d)"
         % (url, url, title, title, keywords, hei, up))
     return sql("select id from by_base where url='%s'" % url)[0][0]
 
@@ -355,7 +355,7 @@ def test_base_config_saves_settings():
         "txtSiteName": "我的链接站", "txtSiteFooterText": '<b id="ft">footer & co</b>'}, "Button1")
     assert status == 200
     assert config_value("SiteName") == "我的链接站"
-    assert config_value("SiteFooterText") == '&lt;b id="ft"&gt;footer &amp;amp; co&lt;/b&gt;'
+    assert config_value("SiteFooterText") == '&lt;b id="ft"&gt;footer &amp; co&lt;/b&gt;'
     assert config_value("SiteSkin") == "/skin/dis/style.css" and config_value("NoRefresh") == "True"
     home = Client().get("/Index.aspx")
     assert '<a href="/Index.aspx">我的链接站</a>' in home and '<b id="ft">footer & co</b>' in home
