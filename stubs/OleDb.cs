@@ -71,10 +71,6 @@ namespace System.Data.OleDb
         {
             Inner.Open();
         }
-        public void Close()
-        {
-            Inner.Close();
-        }
         public void Dispose()
         {
             Inner.Dispose();
@@ -84,7 +80,7 @@ namespace System.Data.OleDb
     /// <summary>
     /// 数据库命令：执行时生成对应的 NpgsqlCommand
     /// </summary>
-    public class OleDbCommand : IDisposable
+    public class OleDbCommand
     {
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
@@ -121,9 +117,6 @@ namespace System.Data.OleDb
             {
                 return cmd.ExecuteScalar();
             }
-        }
-        public void Dispose()
-        {
         }
     }
 

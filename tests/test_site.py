@@ -302,7 +302,7 @@ def test_detail_page_by_id():
 
 
 def test_detail_page_refreshes_a_site_by_url():
-    ref = Referrer("Old Title", "old")
+    ref, unlisted = Referrer("Old Title", "old"), Referrer("Never Listed", "never")
     try:
         ref.visit()
         ref.set_page("New Title", "fresh,old", "new text")
@@ -311,10 +311,10 @@ def test_detail_page_refreshes_a_site_by_url():
         title, keywords, content, come, _, _, _ = site_row(ref.url)
         assert (title, keywords, come) == ("New Title", "fresh,old", "2") and "new text" in content
         assert tag_counts() == {"old": 2, "fresh": 1}
-        failed = Client().get("/Admin_Default.aspx?url=" + urllib.parse.quote("http://127.0.0.1:9"))
-        assert "alert('更新失败" in failed
+        failed = Client().get("/Admin_Default.aspx?url=" + urllib.parse.quote(unlisted.url))
+        assert "alert('更新失败" in failed and site_row(unlisted.url) is None
     finally:
-        ref.close()
+        ref.close(), unlisted.close()
 
 
 def test_download_page_shows_header_and_footer():

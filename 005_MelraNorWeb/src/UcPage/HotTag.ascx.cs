@@ -1,27 +1,15 @@
 using System;
-using System.Data;
-using System.Web;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using MelraNor.Common;
 
 namespace MelraNor.Web.UcPage
 {
     /// <summary>
-    /// 热门标签
+    /// 热门标签：按使用次数排列
     /// </summary>
-    public class HotTag : System.Web.UI.UserControl
+    public class HotTag : NewTag
     {
-        protected System.Web.UI.WebControls.Repeater RepeaterTag;
-
-        protected void Page_Load(object sender, System.EventArgs e)
+        public HotTag()
         {
-            if (!IsPostBack)
-            {
-                BLL.BY_Tag bll = new MelraNor.BLL.BY_Tag();
-                RepeaterTag.DataSource = bll.GetPage("", 1, 30, "tagCount desc");
-                RepeaterTag.DataBind();
-            }
+            OrderBy = "tagCount desc";
         }
     }
 }

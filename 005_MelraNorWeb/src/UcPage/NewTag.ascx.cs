@@ -13,13 +13,17 @@ namespace MelraNor.Web.UcPage
     public class NewTag : System.Web.UI.UserControl
     {
         protected System.Web.UI.WebControls.Repeater RepeaterTag;
+        /// <summary>
+        /// 排序方式
+        /// </summary>
+        protected string OrderBy = "addtime desc";
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
             if (!IsPostBack)
             {
                 BLL.BY_Tag bll = new MelraNor.BLL.BY_Tag();
-                RepeaterTag.DataSource = bll.GetPage("", 1, 30, "addtime desc");
+                RepeaterTag.DataSource = bll.GetPage("", 1, 30, OrderBy);
                 RepeaterTag.DataBind();
             }
         }
