@@ -195,15 +195,15 @@ def test_index_lists_sites_featured_and_tags():
 # ---------------------------------------------------------------- issue: auto-listing from the Referer
 
 def test_new_site_is_fetched_stored_and_tagged():
-    ref = Referrer("Alpha Home", "alpha,beta gamma", "Alpha &amp; friends")
+    ref = Referrer("Alpha Home", "alpha,beta gamma　delta", "Alpha &amp; friends")
     try:
         page = ref.visit()
         assert '<div id="siteUrl">%s</div>' % ref.url in page
         assert "u_a_client" in section(page, "adTxt")
         title, keywords, content, come, end_url, ip, _ = site_row(ref.url)
-        assert (title, keywords, come, end_url, ip) == ("Alpha Home", "alpha,beta,gamma", "1", ref.url + "/links/page.html", "127.0.0.1")
-        assert "Alpha" in content and "friends" in content
-        assert tag_counts() == {"alpha": 1, "beta": 1, "gamma": 1}
+        assert (title, keywords, come, end_url, ip) == ("Alpha Home", "alpha,beta,gamma,delta", "1", ref.url + "/links/page.html", "127.0.0.1")
+        assert content.strip() == "Alpha HomeAlpha friends"
+        assert tag_counts() == {"alpha": 1, "beta": 1, "gamma": 1, "delta": 1}
         assert "Alpha Home" in Client().get("/Index.aspx")
     finally:
         ref.close()
