@@ -25,8 +25,8 @@ fi
 
 # 2. PostgreSQL：启动，建角色、数据库与表
 ver=$(ls /usr/lib/postgresql | sort -n | tail -1)
-pg_lsclusters -h | grep -q "^$ver main" || pg_createcluster "$ver" main
-pg_lsclusters -h | grep -q "^$ver main .* online" || pg_ctlcluster "$ver" main start
+grep -q "^$ver main" <<<"$(pg_lsclusters -h)" || pg_createcluster "$ver" main
+grep -q "^$ver main .* online" <<<"$(pg_lsclusters -h)" || pg_ctlcluster "$ver" main start
 asdb() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qtA "$@"; }
 [ "$(asdb -c "select 1 from pg_roles where rolname='melranor'")" = 1 ] ||
     asdb -c "create role melranor login password 'melranor'"
