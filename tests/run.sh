@@ -10,7 +10,8 @@ export SITE_ROOT=$WORK/site RUN_DIR=$WORK/run
 mkdir -p "$SITE_ROOT"
 (cd 005_MelraNorWeb/src && tar --exclude=./bin --exclude=./obj -cf - .) | tar -xf - -C "$SITE_ROOT"
 ln -s "$REPO/005_MelraNorWeb/src/bin" "$SITE_ROOT/bin"
-sed -i -e "s#http://127.0.0.1:8080#http://127.0.0.1:$PORT#" -e "s#Database=melranor;#Database=$DB_NAME;#" "$SITE_ROOT/Web.config"
+sed -i -e "s#http://127.0.0.1:8080#http://127.0.0.1:$PORT#" -e "s#Database=melranor;#Database=$DB_NAME;#" \
+    -e 's#"AllowFetchHosts" value=""#"AllowFetchHosts" value="127.0.0.1"#' "$SITE_ROOT/Web.config"
 
 setsid bash start.sh > "$WORK/start.log" 2>&1 &
 start_pid=$!

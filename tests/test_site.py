@@ -5,6 +5,7 @@ import http.server
 import os
 import re
 import shutil
+import socket
 import subprocess
 import threading
 import traceback
@@ -115,14 +116,16 @@ class FormParser(html.parser.HTMLParser):
 
 
 class Referrer:
-    """A site of the tests' own on 127.0.0.1 that sends visitors; serves one home page."""
+    """A site of the tests' own on a loopback address that sends visitors; serves one home page, counts its fetches."""
 
-    def __init__(self, title, keywords, text="hello"):
+    def __init__(self, title, keywords, text="hello", host="127.0.0.1"):
         self.set_page(title, keywords, text)
+        self.hits = 0
         owner = self
 
         class Handler(http.server.BaseHTTPRequestHandler):
             def do_GET(self):
+                owner.hits += 1
                 body = owner.page.encode("utf-8")
                 self.send_response(200)
                 self.send_header("Content-Type", "text/html; charset=utf-8")
@@ -133,8 +136,8 @@ class Referrer:
             def log_message(self, *args):
                 pass
 
-        self.server = http.server.ThreadingHTTPServer(("127.0.0.1", 0), Handler)
-        self.url = "http://127.0.0.1:%d" % self.server.server_address[1]
+        self.server = http.server.ThreadingHTTPServer((host, 0), Handler)
+        self.url = "http://%s:%d" % (host, self.server.server_address[1])
         threading.Thread(target=self.server.serve_forever, daemon=True).start()
 
     def set_page(self, title, keywords, text="hello"):
@@ -226,6 +229,9 @@ def test_returning_site_counts_visits_by_norefresh():
         ref.visit(Client("127.0.0.2"))
         ref.visit(Client("127.0.0.2"))
         assert site_row(ref.url)[3] == "4"
+        add_site("https://secure.example", "Secure", "s")
+        Client().get("/Index.aspx", referer="https://secure.example/links/page.html")
+        assert site_row("https://secure.example")[3] == "4"
     finally:
         ref.close()
 
@@ -258,6 +264,24 @@ def test_blocked_words_refuse_a_site():
         assert site_row(clean.url) is not None
     finally:
         single.close(), listed.close(), clean.close()
+
+
+def test_unreachable_or_local_referrers_are_not_listed():
+    closed = socket.socket()
+    closed.bind(("127.0.0.1", 0))
+    port = closed.getsockname()[1]
+    closed.close()
+    status, _, page = Client().request("/Index.aspx", referer="http://127.0.0.1:%d/links/page.html" % port)
+    assert status == 200 and "无法访问，不能被收录!" in section(page, "siteUrl")
+    inner = Referrer("Inner Site", "inner", host="127.0.0.3")
+    try:
+        assert "无法访问，不能被收录!" in inner.visit()
+        assert sql("select count(1) from by_base") == [["0"]]
+        add_site(inner.url, "Inner Site", "inner")
+        assert "alert('更新失败" in Client().get("/Admin_Default.aspx?url=" + urllib.parse.quote(inner.url))
+        assert inner.hits == 0
+    finally:
+        inner.close()
 
 
 def test_own_domain_is_ignored():
@@ -338,6 +362,16 @@ def test_login_rules():
     assert status == 200 and "网站基本参数设置" in page
 
 
+def test_new_settings_file_has_no_known_password():
+    os.remove(CONFIG)
+    assert Client().request("/Admin/Admin_BaseConfig.aspx")[0] == 302
+    user, password = config_value("SiteAdmin").split("|")
+    assert user == "admin" and password not in ("", "admin")
+    client = Client()
+    assert "帐号密码不正确!" in client.post("/Admin/Admin_Login.aspx", {"txtUserName": "admin", "txtUserPass": "admin"}, "ImageButton1")[2]
+    assert "登录成功" in client.post("/Admin/Admin_Login.aspx", {"txtUserName": "admin", "txtUserPass": password}, "ImageButton1")[2]
+
+
 def test_admin_pages_need_login():
     for page in ("Admin_BaseConfig", "Admin_ShitWords", "Admin_SiteMsg", "Admin_CreateHtml", "Admin_GoogleSiteMap"):
         status, location, _ = Client().request("/Admin/%s.aspx" % page)
@@ -388,12 +422,14 @@ def test_create_html_writes_a_page_per_site():
     set_config("SiteTemplate", "")
     assert "模板为空，不能进行生成操作!" in client.post("/Admin/Admin_CreateHtml.aspx", {}, "Button1")[2]
     shutil.copy(CONFIG_ORIG, CONFIG)
-    site_id = add_site("http://static.example", "Static Site", "s1,s2")
+    site_id = add_site("http://static.example", "Static <b>Site</b>", "s1,s2")
     page = client.post("/Admin/Admin_CreateHtml.aspx", {}, "Button1")[2]
     assert "html静态页面生成成功!!!" in page
     written = Client().get("/html/%s.html" % site_id)
-    assert "<title>Static Site - 智能自动链</title>" in written
-    assert '<a href="/Tag/s1.html"><span>s1</span></a>' in written and "text of Static Site" in written
+    assert "<title>Static &lt;b&gt;Site&lt;/b&gt; - 智能自动链</title>" in written
+    assert '">Static &lt;b&gt;Site&lt;/b&gt;</a></h2>' in written
+    assert '">Static &lt;b&gt;Site&lt;/b&gt;</a></h2>' in Client().get("/Admin_Default.aspx?id=%s" % site_id)
+    assert '<a href="/Tag/s1.html"><span>s1</span></a>' in written and "text of Static" in written
     assert "{$" not in written
 
 

@@ -24,13 +24,14 @@ namespace MelraNor.BasePage
         public static string GetHost(string str)
         {
             str = str.Trim().ToLower();
-            str = str.Replace("http://", "");
+            string scheme = str.StartsWith("https://") ? "https://" : "http://";
+            str = str.Replace(scheme, "");
             if (str.Contains("/"))
             {
                 int i = str.IndexOf("/");
                 str = str.Remove(i);
             }
-            str = "http://" + str;
+            str = scheme + str;
             return str;
         }
         /// <summary>
@@ -50,7 +51,7 @@ namespace MelraNor.BasePage
             {
                 string outerXml = m.Value;
 
-                Regex reg2 = new Regex("content=\".*\"", RegexOptions.IgnoreCase);
+                Regex reg2 = new Regex("content=\"[^\"]*\"", RegexOptions.IgnoreCase);
                 if (outerXml.ToLower().IndexOf(attrname + "=\"" + key + "\"") != -1 || outerXml.ToLower().IndexOf(attrname + "=" + key) != -1)
                 {
                     if (reg2.IsMatch(outerXml))
@@ -122,6 +123,10 @@ namespace MelraNor.BasePage
         }
         public static string GetHtml(string url, Encoding encoding)
         {
+            //只抓取外部网站的http、https地址，不抓取本机和内网地址
+            Uri uri = new Uri(url);
+            if ((uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) || IsInnerHost(uri.DnsSafeHost))
+                throw new WebException("不能抓取本机或内网地址：" + url);
             WebClient wb = new WebClient();
             byte[] bt = wb.DownloadData(url);
             //如果不指定编码则先获取返回的页面编码，再对返回的页面字节流作对应的转换
@@ -161,8 +166,31 @@ namespace MelraNor.BasePage
             }
             catch (ArgumentException)
             {
-                return Encoding.Default;
+                return null;
             }
+        }
+
+        /// <summary>
+        /// 是否本机或内网地址（Web.config 中 AllowFetchHosts 列出的主机除外）
+        /// </summary>
+        /// <param name="host">主机名或IP</param>
+        /// <returns></returns>
+        private static bool IsInnerHost(string host)
+        {
+            string allowHosts = "," + System.Configuration.ConfigurationManager.AppSettings["AllowFetchHosts"] + ",";
+            if (allowHosts.Contains("," + host + ","))
+                return false;
+            foreach (IPAddress address in Dns.GetHostAddresses(host))
+            {
+                IPAddress ip = address.IsIPv4MappedToIPv6 ? address.MapToIPv4() : address;
+                byte[] b = ip.GetAddressBytes();
+                if (IPAddress.IsLoopback(ip) || ip.IsIPv6LinkLocal || ip.IsIPv6SiteLocal || ip.Equals(IPAddress.IPv6Any)
+                    || (b.Length == 16 && (b[0] & 0xfe) == 0xfc)
+                    || (b.Length == 4 && (b[0] == 0 || b[0] == 10 || b[0] == 127 || (b[0] == 169 && b[1] == 254)
+                        || (b[0] == 172 && (b[1] & 0xf0) == 16) || (b[0] == 192 && b[1] == 168) || (b[0] == 100 && (b[1] & 0xc0) == 64))))
+                    return true;
+            }
+            return false;
         }
         /// <summary>
         /// 获得标题

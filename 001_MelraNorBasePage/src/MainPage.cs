@@ -100,7 +100,16 @@ namespace MelraNor.BasePage
                         adTxt += "</script>";
                         adTxt += "<script src=\"http://www.diyiad.com/i.js\"></script>";
 
-                        htmlCode = GetData.GetHtml(siteUrl);
+                        try
+                        {
+                            htmlCode = GetData.GetHtml(siteUrl);
+                        }
+                        catch (Exception)
+                        {
+                            //网站打不开，或是本机、内网地址
+                            siteUrl += " 无法访问，不能被收录!";
+                            return;
+                        }
 
                         siteTitle = GetData.GetTitle(htmlCode);
 

@@ -161,8 +161,8 @@ namespace MelraNor.Common
                 
                 sw.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r");
                 sw.WriteLine("<root>\r");
-                sw.WriteLine("<!-- 管理员帐号|密码 -->\r");
-                sw.WriteLine("<SiteAdmin>admin|admin</SiteAdmin>\r\r");
+                sw.WriteLine("<!-- 管理员帐号|密码，初始密码随机生成 -->\r");
+                sw.WriteLine("<SiteAdmin>admin|" + Guid.NewGuid().ToString("N") + "</SiteAdmin>\r\r");
                 sw.WriteLine("<!-- 网站名称 如：智能自动链 -->\r");
                 sw.WriteLine("<SiteName>智能自动链</SiteName>\r\r");
                 sw.WriteLine("<!-- 网站地址 如：http://link.example/ -->\r");
@@ -212,7 +212,8 @@ namespace MelraNor.Common
             } 
             catch 
             { 
-                
+                if (sw != null) sw.Dispose();
+                throw;
             } 
              
         }
@@ -230,14 +231,14 @@ namespace MelraNor.Common
                 Match m = r.Match(strShitWords);
                 if (m.Success)
                 {
-                    string[] words = strShitWords.Split('|');
+                    string[] words = strShitWords.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string word in words)
                     {
                         if (flag)
                         {
                             break;
                         }
-                        r = new Regex(word);
+                        r = new Regex(Regex.Escape(word));
                         m = r.Match(txt);
                         if (m.Success)
                         {
@@ -247,7 +248,7 @@ namespace MelraNor.Common
                 }
                 else
                 {
-                    r = new Regex(strShitWords);
+                    r = new Regex(Regex.Escape(strShitWords));
                     m = r.Match(txt);
                     if (m.Success)
                     {
@@ -274,14 +275,14 @@ namespace MelraNor.Common
                 Match m = r.Match(strShitWords);
                 if (m.Success)
                 {
-                    string[] words = strShitWords.Split('|');
+                    string[] words = strShitWords.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string word in words)
                     {
                         if (flag)
                         {
                             break;
                         }
-                        r = new Regex(word);
+                        r = new Regex(Regex.Escape(word));
                         m = r.Match(txt);
                         if (m.Success)
                         {
@@ -291,7 +292,7 @@ namespace MelraNor.Common
                 }
                 else
                 {
-                    r = new Regex(strShitWords);
+                    r = new Regex(Regex.Escape(strShitWords));
                     m = r.Match(txt);
                     if (m.Success)
                     {
@@ -315,14 +316,14 @@ namespace MelraNor.Common
                 Match m = r.Match(strShitWords);
                 if (m.Success)
                 {
-                    string[] words = strShitWords.Split('|');
+                    string[] words = strShitWords.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string word in words)
                     {
                         if (flag)
                         {
                             break;
                         }
-                        r = new Regex(word);
+                        r = new Regex(Regex.Escape(word));
                         m = r.Match(txt);
                         if (m.Success)
                         {
@@ -332,7 +333,7 @@ namespace MelraNor.Common
                 }
                 else
                 {
-                    r = new Regex(strShitWords);
+                    r = new Regex(Regex.Escape(strShitWords));
                     m = r.Match(txt);
                     if (m.Success)
                     {
@@ -372,7 +373,8 @@ namespace MelraNor.Common
             }
             catch
             {
-
+                if (sw != null) sw.Dispose();
+                throw;
             }
         }
         /// <summary>

@@ -45,10 +45,10 @@ namespace MelraNor.Web.Admin
                 string pageHtml = template;
                 pageHtml = pageHtml.Replace("{$BY_UrlId}", dt.Rows[i]["Id"].ToString());
                 pageHtml = pageHtml.Replace("{$BY_UrlDomain}", dt.Rows[i]["url"].ToString());
-                pageHtml = pageHtml.Replace("{$BY_UrlTitle}", dt.Rows[i]["title"].ToString());
+                pageHtml = pageHtml.Replace("{$BY_UrlTitle}", Server.HtmlEncode(dt.Rows[i]["title"].ToString()));
                 pageHtml = pageHtml.Replace("{$BY_UrlKeywords}", Server.HtmlEncode(dt.Rows[i]["Keywords"].ToString()));
                 pageHtml = pageHtml.Replace("{$BY_UrlTags}", getTags(dt.Rows[i]["Keywords"].ToString()));
-                pageHtml = pageHtml.Replace("{$BY_LastUrl}", dt.Rows[i]["end_url"].ToString());
+                pageHtml = pageHtml.Replace("{$BY_LastUrl}", Server.HtmlEncode(dt.Rows[i]["end_url"].ToString()));
                 pageHtml = pageHtml.Replace("{$BY_UrlAddtime}", dt.Rows[i]["update_time"].ToString());
                 pageHtml = pageHtml.Replace("{$BY_UrlComeTimes}", dt.Rows[i]["cometimes"].ToString());
                 pageHtml = pageHtml.Replace("{$BY_UrlContent}", dt.Rows[i]["content"].ToString());
