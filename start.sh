@@ -1,14 +1,14 @@
 #!/usr/bin/env bash
 # 启动 MelraNor：安装所缺软件，启动 PostgreSQL 并建库建表，编译，
 # 由 nginx + fastcgi-mono-server4 在 127.0.0.1:$PORT 上提供网站，直到被停止。
-# 变量：PORT（默认 8080）、DB_NAME（默认 melranor）、SITE_ROOT（网站根目录，默认 005_MelraNorWeb/src）、
+# 变量：PORT（默认 8080）、DB_NAME（默认 melranor）、SITE_ROOT（网站根目录，默认 Web）、
 #       RUN_DIR（nginx 的配置、pid、日志与临时目录）。
 set -euo pipefail
 cd "$(dirname "$0")"
 REPO=$(pwd)
 PORT=${PORT:-8080}
 DB_NAME=${DB_NAME:-melranor}
-SITE_ROOT=${SITE_ROOT:-$REPO/005_MelraNorWeb/src}
+SITE_ROOT=${SITE_ROOT:-$REPO/Web}
 RUN_DIR=${RUN_DIR:-/tmp/melranor-$PORT}
 FCGI_PORT=${FCGI_PORT:-$((PORT + 1000))}
 
@@ -33,7 +33,7 @@ asdb() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qtA "$@"; }
 [ "$(asdb -c "select 1 from pg_database where datname='$DB_NAME'")" = 1 ] ||
     asdb -c "create database \"$DB_NAME\" owner melranor"
 PGPASSWORD=melranor psql -h 127.0.0.1 -U melranor -d "$DB_NAME" -v ON_ERROR_STOP=1 -q \
-    -f "$REPO/003_MelraNorDAL/schema.sql" 2>&1 | grep -v "already exists, skipping" || true
+    -f "$REPO/DAL/schema.sql" 2>&1 | grep -v "already exists, skipping" || true
 
 # 3. 编译
 dotnet build "$REPO/MelraNor.csproj" -nologo -v q

@@ -8,8 +8,8 @@ export PORT=${TEST_PORT:-18080} DB_NAME=melranor_test
 WORK=$(mktemp -d)
 export SITE_ROOT=$WORK/site RUN_DIR=$WORK/run
 mkdir -p "$SITE_ROOT"
-(cd 005_MelraNorWeb/src && tar --exclude=./bin --exclude=./obj -cf - .) | tar -xf - -C "$SITE_ROOT"
-ln -s "$REPO/005_MelraNorWeb/src/bin" "$SITE_ROOT/bin"
+(cd Web && tar --exclude=./bin --exclude=./obj -cf - .) | tar -xf - -C "$SITE_ROOT"
+ln -s "$REPO/Web/bin" "$SITE_ROOT/bin"
 sed -i -e "s#http://127.0.0.1:8080#http://127.0.0.1:$PORT#" -e "s#Database=melranor;#Database=$DB_NAME;#" \
     -e 's#"AllowFetchHosts" value=""#"AllowFetchHosts" value="127.0.0.1"#' "$SITE_ROOT/Web.config"
 
