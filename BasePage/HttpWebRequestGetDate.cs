@@ -111,18 +111,18 @@ namespace MelraNor.BasePage
                 //获取的HTML不为空的情况下 
                 if (htmlString != null)
                 {
-                    int IndexIndex = htmlString.IndexOf("charset=");
+                    int CharsetIndex = htmlString.IndexOf("charset=");
                     int EndIndex = -1;  //初始化值 
 
                     //得到Charset字符 
 
-                    if (IndexIndex != -1)
+                    if (CharsetIndex != -1)
                     {
-                        EndIndex = htmlString.IndexOf("\"", IndexIndex);  //取得"结束符 
+                        EndIndex = htmlString.IndexOf("\"", CharsetIndex);  //取得"结束符 
 
                         if (EndIndex != -1)
                         {
-                            int mystart = IndexIndex + 8;  //其中charset=的长度是8 
+                            int mystart = CharsetIndex + 8;  //其中charset=的长度是8 
                             Encoding = htmlString.Substring(mystart, EndIndex - mystart + 1).TrimEnd(new char[] { '>', '"' });
                         }
                     }

@@ -151,7 +151,7 @@ namespace MelraNor.Common
         /// <summary>
         /// 初使化配置文件
         /// </summary>
-        public static void CreateCofnig()
+        public static void CreateConfig()
         {
             StreamWriter sw = null;  
             try 

@@ -26,10 +26,10 @@ namespace MelraNor.Web
         {
             if (!IsPostBack)
             {
-                getDate();              
+                bindData();              
             }
         }
-        protected void getDate()
+        protected void bindData()
         {
             BLL.BY_base bll = new MelraNor.BLL.BY_base();
             DataTable dt = bll.GetPage("hei<>1 and up=1", 1, 3);

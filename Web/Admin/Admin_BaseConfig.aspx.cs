@@ -36,7 +36,7 @@ namespace MelraNor.Web.Admin
                 lbTitle.Text = "网站基本参数设置";
                 //如果xml配置文件不存在，则建立
                 if (!System.IO.File.Exists(Server.MapPath(XmlConfig.baseXml)))
-                    XmlConfig.CreateCofnig();
+                    XmlConfig.CreateConfig();
                 bindData();
             }
         }

@@ -49,8 +49,8 @@ namespace MelraNor.Web.Admin
                 SysMsg = SysMsg + "prioritynum=" + prioritynumValue + huanhang;
                 SysMsg = SysMsg + "big=" + bigValue;
 
-                string sqlXML = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + huanhang;
-                sqlXML = sqlXML + "<urlset xmlns=\"http://www.google.com/schemas/sitemap/0.84\">" + huanhang;
+                string siteMapXml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + huanhang;
+                siteMapXml = siteMapXml + "<urlset xmlns=\"http://www.google.com/schemas/sitemap/0.84\">" + huanhang;
 
 
                 #region 首页信息
@@ -60,12 +60,12 @@ namespace MelraNor.Web.Admin
                 DataTable dt = _base.GetPage("hei<>1", 1, int.Parse(prioritynumValue), "addtime desc");
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    sqlXML = sqlXML + "  <url>" + huanhang;
-                    sqlXML = sqlXML + "    <loc>" + url + "html/" + dt.Rows[i]["id"].ToString() + ".html</loc>" + huanhang;
-                    sqlXML = sqlXML + "    <lastmod>" + DateTime.Parse(dt.Rows[i]["addTime"].ToString()).ToString("yyyy-MM-dd") + "</lastmod>" + huanhang;
-                    sqlXML = sqlXML + "    <changefreq>" + freqValue + "</changefreq>" + huanhang;
-                    sqlXML = sqlXML + "    <priority>" + bigValue + "</priority>" + huanhang;
-                    sqlXML = sqlXML + "  </url>" + huanhang;
+                    siteMapXml = siteMapXml + "  <url>" + huanhang;
+                    siteMapXml = siteMapXml + "    <loc>" + url + "html/" + dt.Rows[i]["id"].ToString() + ".html</loc>" + huanhang;
+                    siteMapXml = siteMapXml + "    <lastmod>" + DateTime.Parse(dt.Rows[i]["addTime"].ToString()).ToString("yyyy-MM-dd") + "</lastmod>" + huanhang;
+                    siteMapXml = siteMapXml + "    <changefreq>" + freqValue + "</changefreq>" + huanhang;
+                    siteMapXml = siteMapXml + "    <priority>" + bigValue + "</priority>" + huanhang;
+                    siteMapXml = siteMapXml + "  </url>" + huanhang;
                 }
 
 
@@ -79,20 +79,20 @@ namespace MelraNor.Web.Admin
                 dt = tag.GetPage("", 1, int.Parse(prioritynumValue), "addtime");
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    sqlXML = sqlXML + "  <url>" + huanhang;
-                    sqlXML = sqlXML + "    <loc>" + url + "Tag/" +Server.UrlEncode(dt.Rows[i]["TagName"].ToString())+ ".html</loc>" + huanhang;
-                    sqlXML = sqlXML + "    <lastmod>" + DateTime.Parse(dt.Rows[i]["addTime"].ToString()).ToString("yyyy-MM-dd") + "</lastmod>" + huanhang;
-                    sqlXML = sqlXML + "    <changefreq>" + freqValue + "</changefreq>" + huanhang;
-                    sqlXML = sqlXML + "    <priority>" + bigValue + "</priority>" + huanhang;
-                    sqlXML = sqlXML + "  </url>" + huanhang;
+                    siteMapXml = siteMapXml + "  <url>" + huanhang;
+                    siteMapXml = siteMapXml + "    <loc>" + url + "Tag/" +Server.UrlEncode(dt.Rows[i]["TagName"].ToString())+ ".html</loc>" + huanhang;
+                    siteMapXml = siteMapXml + "    <lastmod>" + DateTime.Parse(dt.Rows[i]["addTime"].ToString()).ToString("yyyy-MM-dd") + "</lastmod>" + huanhang;
+                    siteMapXml = siteMapXml + "    <changefreq>" + freqValue + "</changefreq>" + huanhang;
+                    siteMapXml = siteMapXml + "    <priority>" + bigValue + "</priority>" + huanhang;
+                    siteMapXml = siteMapXml + "  </url>" + huanhang;
                 }
 
 
 
                 #endregion
 
-                sqlXML = sqlXML + "</urlset>";
-                MelraNor.Common.XmlConfig.CreateXmlFile(sqlXML, "/SiteMap.xml");
+                siteMapXml = siteMapXml + "</urlset>";
+                MelraNor.Common.XmlConfig.CreateXmlFile(siteMapXml, "/SiteMap.xml");
 
                 MelraNor.Common.JScript.AlertAndRedirect("SiteMap.xml 生成成功!", "Admin_GoogleSiteMap.aspx");
 
