@@ -129,7 +129,7 @@ namespace MelraNor.BasePage
                 }
             }
 
-            return Encoding.ToString();   //返回的Encoding值 
+            return Encoding;   //返回的Encoding值 
 
         }
     }

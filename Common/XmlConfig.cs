@@ -33,7 +33,6 @@ namespace MelraNor.Common
             } 
             
             
-            FileInfo fi = new FileInfo(fileName);                                     
     
             XmlDocument myDoc = new XmlDocument();
 
@@ -66,7 +65,6 @@ namespace MelraNor.Common
             } 
             
             
-            FileInfo fi = new FileInfo(fileName);                                     
     
             XmlDocument myDoc = new XmlDocument();
 

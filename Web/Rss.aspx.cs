@@ -42,7 +42,7 @@ namespace MelraNor.Web
                 Response.ContentType = "text/xml";
                 Response.Write(ltext.ToString());
                 BLL.BY_base bll = new MelraNor.BLL.BY_base();
-                DataTable dt = new DataTable();
+                DataTable dt;
                 if (TagName != "")
                 {
                     dt = bll.GetPage("keywords like'%" + TagName.Replace("'", "''") + "%'", 1, 50);

@@ -45,9 +45,6 @@ namespace MelraNor.Web.Admin
 
                 string huanhang = "\n";
                 string url = MelraNor.Common.XmlConfig.readparamConfig("SiteUrl");
-                string SysMsg = "changefreq=" + freqValue + huanhang;
-                SysMsg = SysMsg + "prioritynum=" + prioritynumValue + huanhang;
-                SysMsg = SysMsg + "big=" + bigValue;
 
                 string siteMapXml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + huanhang;
                 siteMapXml = siteMapXml + "<urlset xmlns=\"http://www.google.com/schemas/sitemap/0.84\">" + huanhang;
