@@ -86,15 +86,7 @@ namespace MelraNor.DBUtility
         /// </summary>
         public static DataSet Query(string SQLString, params OleDbParameter[] cmdParms)
         {
-            using (OleDbConnection connection = new OleDbConnection(connectionString))
-            {
-                OleDbCommand cmd = new OleDbCommand(SQLString, connection);
-                PrepareCommand(cmd, connection, CommandType.Text, cmdParms);
-                OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-                DataSet ds = new DataSet();
-                da.Fill(ds);
-                return ds;
-            }
+            return ExecuteTable(CommandType.Text, SQLString, cmdParms).DataSet;
         }
 
         /// <summary>
